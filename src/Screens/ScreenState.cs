@@ -1,0 +1,24 @@
+namespace GuitarGodsV1._0.Screens
+{
+    #region Using Statements
+    using Microsoft.Xna.Framework;
+    using Microsoft.Xna.Framework.Audio;
+    using Microsoft.Xna.Framework.Content;
+    using Microsoft.Xna.Framework.GamerServices;
+    using Microsoft.Xna.Framework.Graphics;
+    using Microsoft.Xna.Framework.Input;
+    using Microsoft.Xna.Framework.Media;
+    #endregion
+
+    /// <summary>
+    /// Stages a screen passes through: fading in, fully shown, fading out, and hidden.
+    /// </summary>
+    public enum ScreenState
+    {
+        TransitionOn,
+        Active,
+        TransitionOff,
+        Hidden,
+    }
+    
+}
