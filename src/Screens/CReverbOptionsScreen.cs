@@ -217,6 +217,19 @@ namespace GuitarGodsV1._0.Screens
     }
 
     /// <summary>
+    /// Takes the controlling player's states, which HandleSelectedEntry reads, before the menu
+    /// handles the input.
+    /// </summary>
+    public override void HandleInput(InputState input, GameTime gameTime)
+    {
+      m_playerIndex = (int)ControllingPlayer.Value;
+      m_gamePadState = input.CurrentGamePadStates[m_playerIndex];
+      m_keyboardState = input.CurrentKeyboardStates[m_playerIndex];
+
+      base.HandleInput(input, gameTime);
+    }
+
+    /// <summary>
     /// Passing the field by ref stores the change in i_DecayTime. The labels are then rebuilt so
     /// the menu shows the new value.
     /// </summary>

@@ -203,7 +203,7 @@ namespace GuitarGodsV1._0.Screens
 
             miniLogoColor = new Color(255, 255, 255);
             logo2Alpha = 0;
-            miniLogoColor2 = new Color(255, 255, 255, logo2Alpha);
+            miniLogoColor2 = new Color(255, 255, 255, (int)logo2Alpha);
         }  
         #endregion
         /// <summary>
