@@ -671,11 +671,12 @@ namespace GuitarGodsV1._0.Screens
                 {
                     if (metalfactor < metalfactor_max)
                     {
-                        // RightThumbstickRight reports a positive X, so this line lowers
-                        // metalfactor, the same as the Left branch. The limit is tested only
-                        // before the change, so a value can step past min or max by up to
-                        // metalfactor_GPdelta (3) for one frame before it is clamped.
-                        metalfactor += -xgamepadState.ThumbSticks.Right.X * metalfactor_GPdelta;
+                        // RightThumbstickRight reports a positive X, so this line raises
+                        // metalfactor towards the max it checks, and the Left branch lowers it.
+                        // The limit is tested only before the change, so a value can step past
+                        // min or max by up to metalfactor_GPdelta (3) for one frame before it is
+                        // clamped.
+                        metalfactor += xgamepadState.ThumbSticks.Right.X * metalfactor_GPdelta;
                     }
                     else
                     {
@@ -690,7 +691,7 @@ namespace GuitarGodsV1._0.Screens
                 {
                     if (metalfactor > metalfactor_min)
                     {
-                        metalfactor -= xgamepadState.ThumbSticks.Right.X * metalfactor_GPdelta;
+                        metalfactor -= -xgamepadState.ThumbSticks.Right.X * metalfactor_GPdelta;
                     }
                     else
                     {
