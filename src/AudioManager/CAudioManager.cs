@@ -6,6 +6,7 @@ using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Content;
 
 using GuitarGodsV1._0.Screens;
+using GuitarGodsV1._0.Utilities;
 
 namespace GuitarGodsV1._0.AudioManager
 {
@@ -73,7 +74,7 @@ namespace GuitarGodsV1._0.AudioManager
         //Constructor gets called once
         CAudioManager()
         {
-
+            m_content = SingletonContentManager.Get().GetContentManager();
         }
         #endregion
         /// <summary>
@@ -154,12 +155,18 @@ namespace GuitarGodsV1._0.AudioManager
 
         public void PlayBackgroundMusic()
         {
+            backgroundSong = m_content.Load<Song>(m_sBackgroundSong1);
+            MediaPlayer.Play(backgroundSong);
         }
         public void PlayMainMenuMusic()
         {
+            backgroundSong = m_content.Load<Song>(m_sBackgroundSong2);
+            MediaPlayer.Play(backgroundSong);
         }
         public void PlayLoadScreenMusic()
         {
+            backgroundSong = m_content.Load<Song>(m_sBackgroundSong3);
+            MediaPlayer.Play(backgroundSong);
         }
 
     }

@@ -360,6 +360,8 @@ namespace GuitarGodsV1._0.Screens
             PrepareJaggedArray(CueF, "F");
             PrepareJaggedArray(CueG, "G");
 
+            CAudioManager.Get().PlayBackgroundMusic();
+
             // once the load has finished, we use ResetElapsedTime to tell the game's
             // timing mechanism that we have just finished a very long frame, and that
             // it should not try to catch up.

@@ -4,6 +4,7 @@ namespace GuitarGodsV1._0.Screens
     using System;
     using Microsoft.Xna.Framework;
     using Microsoft.Xna.Framework.Graphics;
+    using GuitarGodsV1._0.AudioManager;
     #endregion
 
     /// <summary>
@@ -44,6 +45,11 @@ namespace GuitarGodsV1._0.Screens
             LoadingScreen loadingScreen = new LoadingScreen(loadingIsSlow, screensToLoad);
 
             screenManager.AddScreen(loadingScreen, controllingPlayer);
+        }
+
+        public override void LoadContent()
+        {
+            CAudioManager.Get().PlayLoadScreenMusic();
         }
 
         #endregion

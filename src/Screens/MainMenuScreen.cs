@@ -2,6 +2,7 @@ namespace GuitarGodsV1._0.Screens
 {
     #region Using Statements
     using Microsoft.Xna.Framework;
+    using GuitarGodsV1._0.AudioManager;
     #endregion
 
     /// <summary>
@@ -25,7 +26,12 @@ namespace GuitarGodsV1._0.Screens
             MenuEntries.Add(exitMenuEntry);
         }
 
-        void PlayGameMenuEntrySelected(object sender, PlayerIndexEventArgs e)
+        public override void LoadContent()
+        {
+            CAudioManager.Get().PlayMainMenuMusic();
+        }
+
+                void PlayGameMenuEntrySelected(object sender, PlayerIndexEventArgs e)
         {
             LoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new GameplayScreen());
         }
