@@ -41,19 +41,21 @@ public class MenuTests
     }
 
     [Fact]
-    public void ScreenManager_GivesInputToTheTopmostScreenOnly_AndHidesCoveredScreens()
+    public void ScreenManager_HidesCoveredScreens_KeepsScreensUnderAPopupShown_AndFocusesTheTopmost()
     {
         StartAtMainMenu();
         Press(Keys.Down);
         Press(Keys.Enter);
         RunUntil(() => Top.ScreenState == ScreenState.Active);
-        MainMenuScreen mainMenu = (MainMenuScreen)Screens.GetScreens()[1];
-        Assert.Equal(ScreenState.Hidden, mainMenu.ScreenState);
+        Assert.Equal(ScreenState.Hidden, Screens.GetScreens()[1].ScreenState);
         Assert.Equal(ScreenState.Active, Screens.GetScreens()[0].ScreenState);
 
-        // The manager's own update reads no key here, so nothing reaches the main menu below.
-        RunFrames(3);
-        Assert.Equal(3, Screens.GetScreens().Length);
+        GameplayScreen game = StartGame();
+        Press(Keys.Escape);
+        RunFrames(2);
+        Assert.Equal(ScreenState.Active, game.ScreenState);
+        Assert.False(game.IsActive);
+        Assert.True(Top.IsActive);
     }
 
     [Fact]
