@@ -31,7 +31,7 @@ namespace GuitarGodsV1._0.Screens
             CAudioManager.Get().PlayMainMenuMusic();
         }
 
-                void PlayGameMenuEntrySelected(object sender, PlayerIndexEventArgs e)
+        void PlayGameMenuEntrySelected(object sender, PlayerIndexEventArgs e)
         {
             LoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new GameplayScreen());
         }

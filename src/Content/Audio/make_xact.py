@@ -1,8 +1,9 @@
 #!/usr/bin/env python3
 """Writes the game's placeholder XACT files in the layout MonoGame reads (no XACT tool runs on
-Linux): Xact_build1.xgs (one category, the four global variables CAudioManager sets),
-Wave Bank.xwb (one short tone per chord letter) and Sound Bank.xsb (the 168 cues GameplayScreen
-composes as chord_technique_sound, each playing its chord's tone). Run it in this folder."""
+Linux): Xact_build1.xgs (one category, the four global variables CAudioManager sets and two RPC
+curves: gv_Pitch -> pitch, gv_MusicTrackVolume -> volume), Wave Bank.xwb (one short tone per
+chord letter) and Sound Bank.xsb (the 168 cues GameplayScreen composes as chord_technique_sound,
+each playing its chord's tone through both curves). Run it in this folder."""
 import math
 import struct
 
@@ -13,6 +14,8 @@ VARIABLES = [("gv_Pitch", 50.0), ("gv_MusicTrackVolume", 100.0), ("gv_ReverbGain
 RATE = 22050
 UNITY = 180  # XACT volume code for 0 dB
 BANK = b"Wave Bank"
+# (variable index, parameter, points): pitch in thousandths of an octave, volume in dB x 100
+CURVES = [(0, 1, [(0.0, -1000.0), (100.0, 1000.0)]), (1, 0, [(0.0, -9600.0), (100.0, 0.0)])]
 
 
 def names(items):
@@ -29,11 +32,17 @@ def settings():
     vars_ = cats + len(categories)
     cat_names = vars_ + len(variables)
     var_names = cat_names + len(category_names)
+    rpc = var_names + len(variable_names)
+    curves, curve_offsets = b"", []
+    for variable, parameter, points in CURVES:
+        curve_offsets.append(rpc + len(curves))
+        curves += struct.pack("<HBH", variable, len(points), parameter)
+        curves += b"".join(struct.pack("<ffB", position, value, 0) for position, value in points)
     data = b"XGSF" + struct.pack("<HHHIIB", 46, 42, 0, 0, 0, 1)
-    data += struct.pack("<HHHHHHH", 1, len(VARIABLES), 0, 0, 0, 0, 0)
-    data += struct.pack("<11I", cats, vars_, 0, 0, 0, 0, cat_names, var_names, 0, 0, 0)
+    data += struct.pack("<HHHHHHH", 1, len(VARIABLES), 0, 0, len(CURVES), 0, 0)
+    data += struct.pack("<11I", cats, vars_, 0, 0, 0, 0, cat_names, var_names, rpc, 0, 0)
     assert len(data) == header
-    return data + categories + variables + category_names + variable_names
+    return data + categories + variables + category_names + variable_names + curves, curve_offsets
 
 
 def tone(freq):
@@ -60,26 +69,30 @@ def wave_bank():
     return data + bank_data + entries + play
 
 
-def sound_bank():
+def sound_bank(curve_offsets):
+    sound_size = 12 + 3 + 4 * len(curve_offsets)
     cues = [(c + "_" + t + "_" + s, i) for i, c in enumerate(CHORDS) for s in SOUNDS for t in TECHNIQUES]
     cue_names = names(n for n, _ in cues)
     header = 74 + 64
     bank_names = header
     simple = bank_names + 64
     sounds = simple + 5 * len(cues)
-    names_at = sounds + 12 * len(CHORDS)
+    names_at = sounds + sound_size * len(CHORDS)
     data = b"SDBK" + struct.pack("<HHHIIB", 46, 43, 0, 0, 0, 1)
     data += struct.pack("<HHHHBHHH", len(cues), 0, 0, len(cues), 1, len(CHORDS), len(cue_names), 0)
     data += struct.pack("<10I", simple, 0, names_at, 0, 0, 0, bank_names, 0, 0, sounds)
     data += b"Sound Bank".ljust(64, b"\0")
     assert len(data) == header
     data += BANK.ljust(64, b"\0")
-    data += b"".join(struct.pack("<BI", 0, sounds + 12 * wave) for _, wave in cues)
-    data += b"".join(struct.pack("<BHBhBHHB", 0, 0, UNITY, 0, 0, 0, wave, 0) for wave in range(len(CHORDS)))
+    data += b"".join(struct.pack("<BI", 0, sounds + sound_size * wave) for _, wave in cues)
+    curves = struct.pack("<HB", 3 + 4 * len(curve_offsets), len(curve_offsets))
+    curves += b"".join(struct.pack("<I", offset) for offset in curve_offsets)
+    data += b"".join(struct.pack("<BHBhBHHB", 0x02, 0, UNITY, 0, 0, 0, wave, 0) + curves for wave in range(len(CHORDS)))
     return data + cue_names
 
 
-for file_name, content in (("Xact_build1.xgs", settings()), ("Wave Bank.xwb", wave_bank()),
-                           ("Sound Bank.xsb", sound_bank())):
+xgs, offsets = settings()
+for file_name, content in (("Xact_build1.xgs", xgs), ("Wave Bank.xwb", wave_bank()),
+                           ("Sound Bank.xsb", sound_bank(offsets))):
     with open(file_name, "wb") as f:
         f.write(content)
