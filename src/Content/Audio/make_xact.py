@@ -70,7 +70,9 @@ def wave_bank():
 
 
 def sound_bank(curve_offsets):
-    sound_size = 12 + 3 + 4 * len(curve_offsets)
+    curves = struct.pack("<HB", 3 + 4 * len(curve_offsets), len(curve_offsets))
+    curves += b"".join(struct.pack("<I", offset) for offset in curve_offsets)
+    sound_size = 12 + len(curves)
     cues = [(c + "_" + t + "_" + s, i) for i, c in enumerate(CHORDS) for s in SOUNDS for t in TECHNIQUES]
     cue_names = names(n for n, _ in cues)
     header = 74 + 64
@@ -85,8 +87,6 @@ def sound_bank(curve_offsets):
     assert len(data) == header
     data += BANK.ljust(64, b"\0")
     data += b"".join(struct.pack("<BI", 0, sounds + sound_size * wave) for _, wave in cues)
-    curves = struct.pack("<HB", 3 + 4 * len(curve_offsets), len(curve_offsets))
-    curves += b"".join(struct.pack("<I", offset) for offset in curve_offsets)
     data += b"".join(struct.pack("<BHBhBHHB", 0x02, 0, UNITY, 0, 0, 0, wave, 0) + curves for wave in range(len(CHORDS)))
     return data + cue_names
 
