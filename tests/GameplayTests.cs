@@ -57,6 +57,13 @@ public class GameplayTests
 
         Give(Pad(Buttons.Back), milliseconds: 1300);
         Assert.Empty(PlayingCues(game));
+
+        int[] slots = Enumerable.Range(1, 30).Select(i =>
+        {
+            Give(Pad(Buttons.A), milliseconds: 1300 + 200 * i);
+            return System.Array.IndexOf(Field<Cue[]>(game, "playingCues"), Field<Cue[][]>(game, "CueA")[0][0]);
+        }).ToArray();
+        Assert.Equal(15, slots.Skip(15).Distinct().Count());
     }
 
     [Fact]

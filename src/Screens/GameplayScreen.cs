@@ -937,9 +937,9 @@ namespace GuitarGodsV1._0.Screens
                     noteStack.Push(_enum);
                     stackPlayed = false;
                     
-                    // If this modulus is raised to 15 or more, counter reaches max_CuesPlaying and
+                    // If this limit is raised to 15 or more, counter reaches max_CuesPlaying and
                     // the write above throws IndexOutOfRangeException.
-                    if (counter % 14 == 0) // then reset the counter
+                    if (counter == 14) // then reset the counter
                     {
                         counter = 0;
                     }
@@ -1157,7 +1157,7 @@ namespace GuitarGodsV1._0.Screens
             // The loop splits the value into decimal digits: index 0 is ones, 1 tens, 2 hundreds.
             // Example: 149 gives [9,4,1]. A value of 1000 or more writes index 3 and throws; Draw
             // catches that and shows 999. Digits for positions the loop does not reach keep their
-            // old values, which is why the tens digit is not reset below 10.
+            // old values, so they are reset below.
             while (_metalfactor > 0)
             {
 
@@ -1166,10 +1166,19 @@ namespace GuitarGodsV1._0.Screens
                 i++;
             }
 
-            // Below 100 the loop never writes the hundreds digit, so it is forced to 0 here.
+            // Below 100 the loop never writes the hundreds digit, below 10 the tens digit, and
+            // below 1 the ones digit, so each is forced to 0 here.
             if (tempI < 100)
             {
                 currentMetalTexture[2] = 0;
+            }
+            if (tempI < 10)
+            {
+                currentMetalTexture[1] = 0;
+            }
+            if (tempI < 1)
+            {
+                currentMetalTexture[0] = 0;
             }
         }
 
