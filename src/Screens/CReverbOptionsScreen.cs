@@ -238,12 +238,5 @@ namespace GuitarGodsV1._0.Screens
       HandleSelectedEntry(ref i_DecayTime);
       SetMenuEntryText();
     }
-
-    private enum Ungulate
-    {
-      BactrianCamel, 
-      Dromedary, 
-      Llama, 
-    } 
   }
 }
