@@ -46,7 +46,7 @@ namespace GuitarGodsV1._0.AudioManager
         #endregion
         #region variables
 
-        private string balh;
+        private string audioEngineText;
         //Crude/dirty solution to get strings into sounds.xgs, even though the methods where not written in the class
         //It is verry messy, tetsed but long
         #region global variables
@@ -100,7 +100,7 @@ namespace GuitarGodsV1._0.AudioManager
             // Must be called every frame so XACT advances cues and applies changes to global
             // variables.
             audioEngine.Update();
-            balh = audioEngine.ToString();
+            audioEngineText = audioEngine.ToString();
         }
         
         public AudioEngine GetAudioEngine()

@@ -64,10 +64,9 @@ namespace GuitarGodsV1._0.Screens
 
     public override void Draw(GameTime gameTime) 
     { 
-      SpriteBatch SpriteBatch = ScreenManager.SpriteBatch;
+      SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
       Viewport viewport = this.ScreenManager.GraphicsDevice.Viewport;
-      Rectangle destRect = new Rectangle((viewport.Width - viewport.Height) / 2, 0, viewport.Height, viewport.Height);
-      Rectangle destRect1 = new Rectangle(0, 0, viewport.Width, viewport.Height);
+      Rectangle fullscreen = new Rectangle(0, 0, viewport.Width, viewport.Height);
 
       // Colours advance once per Draw, so the pulse speed follows the frame rate.
       UpdateColor(ref leftColor);
@@ -75,18 +74,18 @@ namespace GuitarGodsV1._0.Screens
 
       // Drawn back to front: background, the two shadows, the controls, then the trial notice on
       // top.
-      SpriteBatch.Begin();
-      SpriteBatch.Draw(backgroundTexture, destRect1, Color.White);
-      SpriteBatch.Draw(leftShadow, destRect1, leftColor);
-      SpriteBatch.Draw(rightShadow, destRect1, rightColor);
-      SpriteBatch.Draw(controls, destRect1, Color.White);
+      spriteBatch.Begin();
+      spriteBatch.Draw(backgroundTexture, fullscreen, Color.White);
+      spriteBatch.Draw(leftShadow, fullscreen, leftColor);
+      spriteBatch.Draw(rightShadow, fullscreen, rightColor);
+      spriteBatch.Draw(controls, fullscreen, Color.White);
 
       if(Guide.IsTrialMode)
       {
-        SpriteBatch.Draw(controlsTrial, destRect1, Color.White);
+        spriteBatch.Draw(controlsTrial, fullscreen, Color.White);
       }
 
-      SpriteBatch.End();
+      spriteBatch.End();
     }
 
     /// <summary>

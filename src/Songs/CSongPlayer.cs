@@ -5,11 +5,11 @@ namespace GuitarGodsV1._0.Songs
         int range;
         float pitch;
         float length;
-        int camount;
+        int chordAmount;
 
         public void SetChordNumber(int xChordAmount)
         {
-            camount = xChordAmount;
+            chordAmount = xChordAmount;
 
         }
         public void SetPitch(int xPitch)
