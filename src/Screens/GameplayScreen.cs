@@ -8,6 +8,7 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using GuitarGodsV1._0.AudioManager;
+using GuitarGodsV1._0.Utilities;
 
 #endregion
 
@@ -36,7 +37,7 @@ namespace GuitarGodsV1._0.Screens
         private int max_CuesPlaying = 15;
         private int max_Notes = 7;
 
-        private Microsoft.Xna.Framework.Vector2 pitchTempvec, pitchTempvec2, pitchTempvecDefault;
+        private Vector2 pitchTempvec, pitchTempvec2, pitchTempvecDefault;
 
 
         Texture2D miniLogo,miniLogo2;
@@ -62,7 +63,7 @@ namespace GuitarGodsV1._0.Screens
         static int counter = 1;
        
 
-        Stack<GuitarGodsV1._0.Utilities.enum_Notes> noteStack = new Stack<GuitarGodsV1._0.Utilities.enum_Notes>(30);
+        Stack<enum_Notes> noteStack = new Stack<enum_Notes>(30);
 
         //Distortion Sounds: A - G
         private int[][] two;
@@ -213,7 +214,7 @@ namespace GuitarGodsV1._0.Screens
         {
             int j = 0;
             int k = 0;
-            string hoch;//Dynamische CueName-Composition per forschleife
+            string cueName;//Dynamische CueName-Composition per forschleife
             string[] Klang = { "CLEAN", "XTONE", "PHASE", "LUNACY" };
             string[] Haltung = { "POWERCHORD", "SINGLE", "LEFT", "POWERCHORD_ALT", "SINGLE_ALT", "LEFT_ALT" };
 
@@ -221,13 +222,13 @@ namespace GuitarGodsV1._0.Screens
             {
                 foreach (string S2 in Haltung)
                 {
-                    hoch = _chord + "_" + S2 + "_" + S1;
+                    cueName = _chord + "_" + S2 + "_" + S1;
                     // The index is [sound][technique]: j counts Klang (4 entries =
                     // maxDistortionVersions) and k counts Haltung (6 entries = maxTechniques). Cue
                     // names are built as chord_technique_sound, e.g. "A_SINGLE_XTONE" for chord A,
                     // technique 1, sound 1. Adding entries to either list beyond the array sizes
                     // throws IndexOutOfRangeException.
-                    _JaggedArray[j][k] = CAudioManager.Get().GetSoundBank().GetCue(hoch);
+                    _JaggedArray[j][k] = CAudioManager.Get().GetSoundBank().GetCue(cueName);
                     ++k;
                 }
                 ++j;
@@ -464,7 +465,6 @@ namespace GuitarGodsV1._0.Screens
             byte fade = TransitionAlpha;
 
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
-            double deltaTime = gameTime.ElapsedGameTime.TotalSeconds;
             spriteBatch.Begin();
             spriteBatch.Draw(backgroundTexture, fullscreen,
                              new Color(fade, fade, fade));
@@ -518,7 +518,7 @@ namespace GuitarGodsV1._0.Screens
             miniLogoColor.R = (byte)(pitch * 2.5);
             if (pitch == 50)
             {
-                miniLogoColor.G = (byte)(255);
+                miniLogoColor.G = 255;
             }
             else if (pitch > 50)
             {
@@ -841,38 +841,38 @@ namespace GuitarGodsV1._0.Screens
             bool xSingleString = IsSingleString(xsoundToPlay);
             if (xgamepadState.IsButtonDown(Buttons.A))//A
             {
-                PlayCue(ref CueA[this.activeDistortion][xsoundToPlay], xgameTime, xSingleString, GuitarGodsV1._0.Utilities.enum_Notes.A);
+                PlayCue(ref CueA[this.activeDistortion][xsoundToPlay], xgameTime, xSingleString, enum_Notes.A);
                 activeNote = 0;
             }
             if (xgamepadState.IsButtonDown(Buttons.B))//B
             {
-                PlayCue(ref CueB[this.activeDistortion][xsoundToPlay], xgameTime, xSingleString, GuitarGodsV1._0.Utilities.enum_Notes.B);
+                PlayCue(ref CueB[this.activeDistortion][xsoundToPlay], xgameTime, xSingleString, enum_Notes.B);
                 activeNote = 1;
             }
             if (xgamepadState.IsButtonDown(Buttons.X))//C
             {
-                PlayCue(ref CueC[this.activeDistortion][xsoundToPlay], xgameTime, xSingleString, GuitarGodsV1._0.Utilities.enum_Notes.C);
+                PlayCue(ref CueC[this.activeDistortion][xsoundToPlay], xgameTime, xSingleString, enum_Notes.C);
                 activeNote = 2;
             }
             if (xgamepadState.IsButtonDown(Buttons.Y))//D
             {
-                PlayCue(ref CueD[this.activeDistortion][xsoundToPlay], xgameTime, xSingleString, GuitarGodsV1._0.Utilities.enum_Notes.D);
+                PlayCue(ref CueD[this.activeDistortion][xsoundToPlay], xgameTime, xSingleString, enum_Notes.D);
                 activeNote = 3;
             }
             if (xgamepadState.IsButtonDown(Buttons.LeftShoulder))//E
             {
-                PlayCue(ref CueE[this.activeDistortion][xsoundToPlay], xgameTime, xSingleString, GuitarGodsV1._0.Utilities.enum_Notes.E);
+                PlayCue(ref CueE[this.activeDistortion][xsoundToPlay], xgameTime, xSingleString, enum_Notes.E);
                 activeNote = 4;
             }
             if (xgamepadState.IsButtonDown(Buttons.RightShoulder))//F
             {
-                PlayCue(ref CueF[this.activeDistortion][xsoundToPlay], xgameTime, xSingleString, GuitarGodsV1._0.Utilities.enum_Notes.F);
+                PlayCue(ref CueF[this.activeDistortion][xsoundToPlay], xgameTime, xSingleString, enum_Notes.F);
                 activeNote = 5;
             }
 
             if (xgamepadState.IsButtonDown(Buttons.LeftTrigger))//G
             {
-                PlayCue(ref CueG[this.activeDistortion][xsoundToPlay], xgameTime, xSingleString, GuitarGodsV1._0.Utilities.enum_Notes.G);
+                PlayCue(ref CueG[this.activeDistortion][xsoundToPlay], xgameTime, xSingleString, enum_Notes.G);
                 activeNote = 6;
             }
 
@@ -903,7 +903,7 @@ namespace GuitarGodsV1._0.Screens
         /// Abspielung eines Sounds.
         /// </summary>
         /// <param name="xCue"></param>
-        private void PlayCue(ref Cue xCue, GameTime xGameTime, bool xSingleString, GuitarGodsV1._0.Utilities.enum_Notes _enum)
+        private void PlayCue(ref Cue xCue, GameTime xGameTime, bool xSingleString, enum_Notes _note)
         {
             // wenn das Cue existiert
             if (xCue != null)
@@ -934,7 +934,7 @@ namespace GuitarGodsV1._0.Screens
                     playingCues[GameplayScreen.counter] = xCue;
                     // noteStack is created with capacity 30 and keeps growing with every chord
                     // played; nothing in this file pops it.
-                    noteStack.Push(_enum);
+                    noteStack.Push(_note);
                     stackPlayed = false;
                     
                     // If this limit is raised to 15 or more, counter reaches max_CuesPlaying and
@@ -1161,7 +1161,7 @@ namespace GuitarGodsV1._0.Screens
             while (_metalfactor > 0)
             {
 
-                currentMetalTexture[i] = System.Convert.ToInt32(_metalfactor % 10);
+                currentMetalTexture[i] = _metalfactor % 10;
                 _metalfactor = _metalfactor / 10;
                 i++;
             }

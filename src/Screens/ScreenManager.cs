@@ -185,7 +185,7 @@ namespace GuitarGodsV1._0.Screens
             SpriteBatch.Begin();
             SpriteBatch.Draw(blankTexture,
                              new Rectangle(0, 0, viewport.Width, viewport.Height),
-                             new Color((byte)0, (byte)0, (byte)0, (byte)alpha));
+                             new Color(0, 0, 0, alpha));
             SpriteBatch.End();
         }
 
