@@ -488,7 +488,7 @@ namespace GuitarGodsV1._0.Screens
             spriteBatch.Draw(metalTextureR[currentMetalTexture[0]], fullscreen, Color.White);
 
             spriteBatch.Draw(pitchTexture[GetPitchTexture()], fullscreen, Color.White);
-            if (pitch != 50)
+            if (pitch != pitch_default)
             {
                 if (IsPitchPositive())
                 {
@@ -516,15 +516,15 @@ namespace GuitarGodsV1._0.Screens
             // outside 0..100 wraps when cast to byte.
             miniLogoColor.B = (byte)((1 - pitch / pitchPan_max) * 250);
             miniLogoColor.R = (byte)(pitch * 2.5);
-            if (pitch == 50)
+            if (pitch == pitch_default)
             {
                 miniLogoColor.G = 255;
             }
-            else if (pitch > 50)
+            else if (pitch > pitch_default)
             {
                 miniLogoColor.G = (byte)((1 - pitch / pitchPan_max) * 250);
             }
-            else if (pitch < 50)
+            else if (pitch < pitch_default)
             {
                 miniLogoColor.G = (byte)(pitch * 2.5);
             }
@@ -1090,7 +1090,7 @@ namespace GuitarGodsV1._0.Screens
         private bool IsPitchPositive()
         {
 
-            if (pitch > 50)
+            if (pitch > pitch_default)
             {
                 return true;
             }
