@@ -218,11 +218,11 @@ namespace GuitarGodsV1._0.Screens
             string[] Klang = { "CLEAN", "XTONE", "PHASE", "LUNACY" };
             string[] Haltung = { "POWERCHORD", "SINGLE", "LEFT", "POWERCHORD_ALT", "SINGLE_ALT", "LEFT_ALT" };
 
-            foreach (string S1 in Klang)
+            foreach (string sound in Klang)
             {
-                foreach (string S2 in Haltung)
+                foreach (string technique in Haltung)
                 {
-                    cueName = _chord + "_" + S2 + "_" + S1;
+                    cueName = _chord + "_" + technique + "_" + sound;
                     // The index is [sound][technique]: j counts Klang (4 entries =
                     // maxDistortionVersions) and k counts Haltung (6 entries = maxTechniques). Cue
                     // names are built as chord_technique_sound, e.g. "A_SINGLE_XTONE" for chord A,
